@@ -1,0 +1,22 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Microsoft.Phone.Controls;
+using WindowsPhoneApplication1.ViewModel;
+
+namespace WindowsPhoneApplication1.Views
+{
+    public partial class CDH_Portrait : PhoneApplicationPage
+    {
+        /// <summary>
+        /// Heart disease information page. It has no code-behind logic and all content comes from
+        /// XAML.
+        /// </summary>
+        public CDH_Portrait()
+        {
+            InitializeComponent();
+        }
+    }
+
+}
