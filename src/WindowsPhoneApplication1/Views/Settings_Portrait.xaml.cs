@@ -82,7 +82,8 @@ namespace WindowsPhoneApplication1.Views
                     dpStartedSmoking.Value = (DateTime)ioHelper.appSettings["DateStarted"];
                     slNumberOfCigarettes.Value = Convert.ToDouble(ioHelper.appSettings["NumberOf"].ToString());
                     slPricePerPack.Value = Convert.ToDouble(ioHelper.appSettings["Price"].ToString());
-                    slAmountOfCigarettes.Value = Convert.ToDouble(ioHelper.appSettings["NumberOfCigarettesInAPack"].ToString());
+                    if (ioHelper.appSettings.Contains("NumberOfCigarettesInAPack"))
+                        slAmountOfCigarettes.Value = Convert.ToDouble(ioHelper.appSettings["NumberOfCigarettesInAPack"].ToString());
                 }
             }
         }
