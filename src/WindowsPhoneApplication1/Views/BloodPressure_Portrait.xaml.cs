@@ -1,0 +1,24 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Microsoft.Phone.Controls;
+
+using WindowsPhoneApplication1.Resources;
+using WindowsPhoneApplication1.ViewModel;
+
+namespace WindowsPhoneApplication1.Views
+{
+    public partial class BloodPressure_Portrait: PhoneApplicationPage
+    {
+        
+        /// <summary>
+        /// Blood pressure information page. It has no code-behind logic and its layout is defined in
+        /// XAML.
+        /// </summary>
+        public BloodPressure_Portrait()
+        {
+            InitializeComponent();
+        }
+    }
+}

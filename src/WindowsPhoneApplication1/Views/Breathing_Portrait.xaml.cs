@@ -1,0 +1,24 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Microsoft.Phone.Controls;
+
+using WindowsPhoneApplication1.Resources;
+using WindowsPhoneApplication1.ViewModel;
+
+namespace WindowsPhoneApplication1.Views
+{
+    public partial class Breathing_Portrait: PhoneApplicationPage
+    {
+        
+        /// <summary>
+        /// Breathing information page. It has no code-behind logic and its layout is defined in
+        /// XAML.
+        /// </summary>
+        public Breathing_Portrait()
+        {
+            InitializeComponent();
+        }
+    }
+}
