@@ -558,7 +558,10 @@ namespace WindowsPhoneApplication1
         {
             // This steps back through the navigation history when there is a page to return to.
             if (NavigationService.CanGoBack)
+            {
                 NavigationService.GoBack();
+                e.Cancel = true;
+            }
         }
 
         private void btnBuyNow_Click(object sender, RoutedEventArgs e)
