@@ -317,9 +317,6 @@ namespace WindowsPhoneApplication1
                     ApplicationBar.IsVisible = true;
                     RunStartupAnimations();
 
-                    var calc = new WindowsPhoneApplication1.ViewModel.Calculation();
-                    var stor2 = new WindowsPhoneApplication1.ViewModel.IOHelper();
-
                     // The tick loop only starts once settings are present. doCalcAndVisualize
                     // reads NumberOf from the store.
                     _timer.Begin();
@@ -542,15 +539,11 @@ namespace WindowsPhoneApplication1
         /// </summary>
         private void Hide6_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            var strArr = NavigationService.CurrentSource.ToString();
-
             NavigationService.Navigate(new Uri("/Views/Settings_Portrait.xaml", UriKind.Relative));
         }
 
         private void Hide4_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            var strArr = NavigationService.CurrentSource.ToString();
-
             NavigationService.Navigate(new Uri("/Views/Settings_Portrait.xaml", UriKind.Relative));
         }
 
