@@ -96,7 +96,7 @@ namespace WindowsPhoneApplication1
             var improvements = new TimeSpan(3, 0, 0, 0);
             var circulation = new TimeSpan(42, 0, 0, 0);
             var breathing = new TimeSpan(180, 0, 0, 0);
-            var cronaryHeartDisease = new TimeSpan(730, 0, 0, 0);
+            var coronaryHeartDisease = new TimeSpan(730, 0, 0, 0);
             var heartAttack = new TimeSpan(3650, 0, 0, 0);
             var lungCancer = new TimeSpan(5475, 0, 0, 0);
 
@@ -244,17 +244,17 @@ namespace WindowsPhoneApplication1
                 tblCounterBreathing.Text = "normal";
             }
 
-            if (cronaryHeartDisease.Subtract(calc.GetTimeSpanSinceLastCigarette()).TotalMinutes > 0)
+            if (coronaryHeartDisease.Subtract(calc.GetTimeSpanSinceLastCigarette()).TotalMinutes > 0)
             {
-                tblCoronaryHeartDiseaseDay.Text = cronaryHeartDisease.Subtract(calc.GetTimeSpanSinceLastCigarette()).Days.ToString().PadLeft(2, '0') + " day(s)";
-                tblCounterCronaryHeartDisease.Text = cronaryHeartDisease.Subtract(calc.GetTimeSpanSinceLastCigarette()).Hours.ToString().PadLeft(2, '0') + ":" +
-                        cronaryHeartDisease.Subtract(calc.GetTimeSpanSinceLastCigarette()).Minutes.ToString().PadLeft(2, '0') + ":" +
-                        cronaryHeartDisease.Subtract(calc.GetTimeSpanSinceLastCigarette()).Seconds.ToString().PadLeft(2, '0');
+                tblCoronaryHeartDiseaseDay.Text = coronaryHeartDisease.Subtract(calc.GetTimeSpanSinceLastCigarette()).Days.ToString().PadLeft(2, '0') + " day(s)";
+                tblCounterCoronaryHeartDisease.Text = coronaryHeartDisease.Subtract(calc.GetTimeSpanSinceLastCigarette()).Hours.ToString().PadLeft(2, '0') + ":" +
+                        coronaryHeartDisease.Subtract(calc.GetTimeSpanSinceLastCigarette()).Minutes.ToString().PadLeft(2, '0') + ":" +
+                        coronaryHeartDisease.Subtract(calc.GetTimeSpanSinceLastCigarette()).Seconds.ToString().PadLeft(2, '0');
             }
             else
             {
                 tblCoronaryHeartDiseaseDay.Text = "";
-                tblCounterCronaryHeartDisease.Text = "normal";
+                tblCounterCoronaryHeartDisease.Text = "normal";
             }
 
             if (heartAttack.Subtract(calc.GetTimeSpanSinceLastCigarette()).TotalMinutes > 0)

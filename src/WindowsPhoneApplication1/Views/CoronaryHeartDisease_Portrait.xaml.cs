@@ -7,13 +7,13 @@ using WindowsPhoneApplication1.ViewModel;
 
 namespace WindowsPhoneApplication1.Views
 {
-    public partial class CDH_Portrait : PhoneApplicationPage
+    public partial class CoronaryHeartDisease_Portrait : PhoneApplicationPage
     {
         /// <summary>
         /// Heart disease information page. It has no code-behind logic and all content comes from
         /// XAML.
         /// </summary>
-        public CDH_Portrait()
+        public CoronaryHeartDisease_Portrait()
         {
             InitializeComponent();
         }
